@@ -267,8 +267,8 @@ public class GameManager : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores the next level number under the key read at start, adds highScore to the saved total
-	/// and loads the win scene.
+	/// Stores the next level number under the key read at start, adds the level's score to the saved
+	/// total and loads the win scene.
 	/// </summary>
 	public void CompleteLevel(){
  
@@ -276,9 +276,9 @@ public class GameManager : MonoBehaviour {
 		// Not capped, so clearing level 20 saves 21; Start clamps it back to 20 on the next run.
 		currentLevel = currentLevel + 1;
 		PlayerPrefs.SetInt("rbtlvlcomplate",currentLevel);
-		// Adds the field to the saved value. GetCurrentLevelFromPrefs has just set the field to
-		// the saved value, so with a saved 50 this stores 100.
-		highScore = highScore+PlayerPrefs.GetInt("High Score",highScore);
+		// Adds the level's score to the saved value, so with a saved 50 and a score of 30 this
+		// stores 80.
+		highScore = ScoreManager.score+PlayerPrefs.GetInt("High Score",highScore);
 		PlayerPrefs.SetInt("High Score",highScore);
 		ReklamScript.InsterstitialGoster();
 		Application.LoadLevel("WinLevel");
@@ -338,12 +338,14 @@ public class GameManager : MonoBehaviour {
 		if (levelComplate) {
 			waitTime -= Time.deltaTime;
 		}
-		// Keeps being true on every tick after the delay until the new scene replaces this one, so
-		// the load can be requested more than once.
+		// Each flag is cleared when its scene is requested, so the ticks left before the new scene
+		// replaces this one request it no more.
 		if(isStarFailLevel && waitTime<=0){
+			isStarFailLevel = false;
 			FailedLevel ();
 		}
 		if (isStartWinLevel && waitTime <= 0) {
+			isStartWinLevel = false;
 			CompleteLevel ();
 		}
 	}

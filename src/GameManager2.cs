@@ -267,9 +267,8 @@ public class GameManager2 : MonoBehaviour {
 		// Not capped: clearing level 20 saves 21, and Start clamps it back on the next run.
 		currentLevel2 = currentLevel2 + 1;
 		PlayerPrefs.SetInt("rbtlvlcomplate2",currentLevel2);
-		// Shares the "High Score" key with the first track. The saved value was just loaded into
-		// the field, so a saved 50 becomes 100.
-		highScore = highScore+PlayerPrefs.GetInt("High Score",highScore);
+		// Shares the "High Score" key with the first track, and adds the level's score to it.
+		highScore = ScoreManager.score+PlayerPrefs.GetInt("High Score",highScore);
 		PlayerPrefs.SetInt("High Score",highScore);
 		ReklamScript.InsterstitialGoster();
 		Application.LoadLevel("WinLevel2");
@@ -321,12 +320,14 @@ public class GameManager2 : MonoBehaviour {
 		if (levelComplate) {
 			waitTime -= Time.deltaTime;
 		}
-		// Stays true after the delay and is requested on every tick until the scene change takes
-		// effect.
+		// Cleared when its scene is requested, so the ticks before the scene change takes effect
+		// do not request it again.
 		if (isStarFailLevel && waitTime <= 0) {
+			isStarFailLevel = false;
 			FailedLevel ();
 		}
 		if (isStartWinLevel && waitTime <= 0) {
+			isStartWinLevel = false;
 			CompleteLevel ();
 		}
 	}

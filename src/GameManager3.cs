@@ -315,10 +315,8 @@ public class GameManager3 : MonoBehaviour
     int currentLevel3 = GetCurrentLevelFromPrefs();
     currentLevel3++;
     PlayerPrefs.SetInt("rbtlvlcomplate3", currentLevel3);
-    // Adds the stored score to this field, which GetCurrentLevelFromPrefs already set to the
-    // stored score, so the saved total doubles on each win. Example: stored 50 gives 50 + 50 =
-    // 100.
-    highScore = highScore + PlayerPrefs.GetInt("High Score", highScore);
+    // Adds the level's score to the stored score. Example: stored 50 and a score of 30 give 80.
+    highScore = ScoreManager.score + PlayerPrefs.GetInt("High Score", highScore);
     PlayerPrefs.SetInt("High Score", highScore);
 
 
@@ -381,16 +379,18 @@ public class GameManager3 : MonoBehaviour
     {
 
       // waitTime starts at 1, so the result scene loads about one second after the outcome is
-      // decided; the scene change happens again on each step until the load takes effect.
+      // decided; each flag is cleared as its scene is requested, so it is requested once.
       waitTime -= Time.deltaTime;
 
       if(isStarFailLevel && waitTime <= 0)
       {
+        isStarFailLevel=false;
         FailedLevel();
       }
 
       if(isStartWinLevel && waitTime  <= 0)
       {
+        isStartWinLevel=false;
         CompleteLevel();
       }
     }

@@ -309,9 +309,8 @@ public class GameManager4 : MonoBehaviour
     currentLevel4++;
     // Progress key differs from GameManager3's, so each mode keeps its own level.
     PlayerPrefs.SetInt("rbtlvlcomplate", currentLevel4);
-    // highScore was just loaded from the same key, so this doubles the stored value; for example,
-    // 40 becomes 80.
-    highScore = highScore + PlayerPrefs.GetInt("High Score", highScore);
+    // Adds the level's score to the stored value; for example, 40 and a score of 30 give 70.
+    highScore = ScoreManager.score + PlayerPrefs.GetInt("High Score", highScore);
     PlayerPrefs.SetInt("High Score", highScore);
 
 
@@ -372,17 +371,19 @@ public class GameManager4 : MonoBehaviour
     if(levelComplate)
     {
 
-      // Waits about one second before loading; the load call repeats on each step until the scene
-      // changes.
+      // Waits about one second before loading; each flag is cleared as its load is requested, so
+      // the steps before the scene changes do not request it again.
       waitTime -= Time.deltaTime;
 
       if(isStarFailLevel && waitTime <= 0)
       {
+        isStarFailLevel=false;
         FailedLevel();
       }
 
       if(isStartWinLevel && waitTime  <= 0)
       {
+        isStartWinLevel=false;
         CompleteLevel();
       }
     }

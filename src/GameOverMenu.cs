@@ -21,9 +21,8 @@ public class GameOverMenu : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// GetKey is true on every frame the key is held, so LoadLevel can be requested on several
-		// frames.
-		if(Input.GetKey(KeyCode.Escape))
+		// GetKeyDown is true only in the frame the key goes down, so one press requests one load.
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 				Application.LoadLevel("Main");
 			

@@ -16,7 +16,7 @@ public class LevelSelectionScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 	// Escape is the Android back key. It shows an interstitial and returns to Main.
-	if(Input.GetKey(KeyCode.Escape))
+	if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			// A preloaded AppLovin ad is used if there is one; otherwise
 			// ReklamScript.InsterstitialGoster is called. The scene load below runs in the same

@@ -38,7 +38,7 @@ public class MainMenuScript : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// The back key does not quit. It shows an ad and opens the exit confirmation.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			if (AppLovin.HasPreloadedInterstitial())
 			{

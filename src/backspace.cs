@@ -13,7 +13,7 @@ public class backspace: MonoBehaviour
 
     void Update()
     {
-            if (Input.GetKey(KeyCode.Escape))
+            if (Input.GetKeyDown(KeyCode.Escape))
                 {
 				if (AppLovin.HasPreloadedInterstitial())
 			{

@@ -133,7 +133,9 @@ public class GameTests {
 	public void Level_PlaysTheSavedLevel_ReachingTheTargetSavesTheNextAndWinsASecondLater(string scene, Type manager, string key, string winScene, float playerX, float playerY, float playerZ, float spawnerX, float spawnerY, float spawnerZ)
 	{
 		PlayerPrefs.SetInt(key, 7);
+		PlayerPrefs.SetInt("High Score", 50);
 		Program.Start(scene);
+		ScoreManager.score = 30;
 		Assert.Equal(new[] { "LEVEL 7", "REMAINED 90", "TARGET (0/7)" }, Labels());
 		Assert.Equal(5, manager.GetField("EnemyIdleTime").GetValue(null));
 		Assert.Equal(3.9f, manager.GetField("EnemySpeed").GetValue(null));
@@ -143,9 +145,11 @@ public class GameTests {
 		Assert.Equal("TARGET (7/7)", Labels()[2]);
 		Do("wait 0.96");
 		Assert.Equal(scene, Engine.Scene);
-		Do("wait 0.04");
+		// A slow frame runs several fixed steps before the load takes effect; the level is won once.
+		Engine.Frame(3);
 		Assert.Equal(winScene, Engine.Scene);
 		Assert.Equal(8, PlayerPrefs.GetInt(key, 0));
+		Assert.Equal(80, PlayerPrefs.GetInt("High Score", 0));
 	}
 
 	[Theory]

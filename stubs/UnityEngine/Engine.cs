@@ -81,14 +81,15 @@ namespace UnityEngine {
 			}
 		}
 
-		public static void Frame()
+		// A slow frame lasts several frame times, and runs FixedUpdate once for each before Update.
+		public static void Frame(int fixedSteps = 1)
 		{
 			if (Quitted)
 			{
 				return;
 			}
 			Time.deltaTime = FrameTime * Time.timeScale;
-			now += (long)Math.Round(Time.deltaTime * 1e6);
+			now += (long)Math.Round(Time.deltaTime * fixedSteps * 1e6);
 			List<MonoBehaviour> live = Find<MonoBehaviour>();
 			foreach (MonoBehaviour behaviour in live)
 			{
@@ -98,7 +99,10 @@ namespace UnityEngine {
 					Send(behaviour, "Start");
 				}
 			}
-			SendAll(live, "FixedUpdate");
+			for (int step = 0; step < fixedSteps; step++)
+			{
+				SendAll(live, "FixedUpdate");
+			}
 			SendAll(live, "Update");
 			foreach (Routine routine in routines.ToArray())
 			{

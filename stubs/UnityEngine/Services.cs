@@ -25,7 +25,8 @@ namespace UnityEngine {
 	}
 
 	public static class Input {
-		public static bool GetKey(KeyCode key)
+		// Down in this frame: the host presses a key for one frame.
+		public static bool GetKeyDown(KeyCode key)
 		{
 			return Engine.heldKeys.Contains(key);
 		}
