@@ -341,13 +341,13 @@ public class GameManager3 : MonoBehaviour
   {
     // Defaults to 1 when no progress is saved. The key here is separate from the one GameManager4
     // uses.
-    int x = PlayerPrefs.GetInt("rbtlvlcomplate3", 1);
+    int currentLevel = PlayerPrefs.GetInt("rbtlvlcomplate3", 1);
     highScore = PlayerPrefs.GetInt("High Score", highScore);
-    if (x == 0)
+    if (currentLevel == 0)
     {
-      x++;
+      currentLevel++;
     }
-    return x;
+    return currentLevel;
   }
 
   /// <summary>

@@ -334,13 +334,13 @@ public class GameManager4 : MonoBehaviour
   public int GetCurrentLevelFromPrefs()
   {
     // Defaults to 1; a stored 0 is bumped to 1 below.
-    int x = PlayerPrefs.GetInt("rbtlvlcomplate", 1);
+    int currentLevel = PlayerPrefs.GetInt("rbtlvlcomplate", 1);
     highScore = PlayerPrefs.GetInt("High Score", highScore);
-    if (x == 0)
+    if (currentLevel == 0)
     {
-      x++;
+      currentLevel++;
     }
-    return x;
+    return currentLevel;
   }
 
   /// <summary>
