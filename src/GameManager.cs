@@ -39,7 +39,7 @@ public class GameManager : MonoBehaviour {
 	private LevelProperty currentLevelProperty;
 	private bool levelComplate=false;
 	private bool isStartWinLevel = false;
-	private bool isStarFailLevel = false;
+	private bool isStartFailLevel = false;
 	/// <summary>
 	/// Seconds between the end of the level and the scene load; it only counts down once
 	/// levelComplate is set.
@@ -263,7 +263,7 @@ public class GameManager : MonoBehaviour {
 		EnemySpeed = currentLevelProperty.EnemySpeed;
 		HuntedCount = 0;
 		isStartWinLevel = false;
-		isStarFailLevel = false;
+		isStartFailLevel = false;
 	}
 
 	/// <summary>
@@ -323,7 +323,7 @@ public class GameManager : MonoBehaviour {
 				// still counts as a loss.
 				if (time <= 0) {
 					this.levelComplate = true;
-					isStarFailLevel = true;
+					isStartFailLevel = true;
 				}
 				else if (currentLevelProperty.TargetHuntingCount <= HuntedCount) {
 					this.levelComplate = true;
@@ -340,8 +340,8 @@ public class GameManager : MonoBehaviour {
 		}
 		// Each flag is cleared when its scene is requested, so the ticks left before the new scene
 		// replaces this one request it no more.
-		if(isStarFailLevel && waitTime<=0){
-			isStarFailLevel = false;
+		if(isStartFailLevel && waitTime<=0){
+			isStartFailLevel = false;
 			FailedLevel ();
 		}
 		if (isStartWinLevel && waitTime <= 0) {

@@ -33,7 +33,7 @@ public class GameManager2 : MonoBehaviour {
 	private LevelProperty2 currentLevelProperty;
 	private bool levelComplate=false;
 	private bool isStartWinLevel = false;
-	private bool isStarFailLevel = false;
+	private bool isStartFailLevel = false;
 	/// <summary>
 	/// Static and public, unlike the first track, so other scripts can read the current level
 	/// number without a reference to this object.
@@ -254,7 +254,7 @@ public class GameManager2 : MonoBehaviour {
 		EnemySpeed = currentLevelProperty.EnemySpeed;
 		HuntedCount2 = 0;
 		isStartWinLevel = false;
-		isStarFailLevel = false;
+		isStartFailLevel = false;
 	}
 
 	/// <summary>
@@ -306,7 +306,7 @@ public class GameManager2 : MonoBehaviour {
 				// the last hunt counts as a loss.
 				if (time <= 0) {
 					this.levelComplate = true;
-					isStarFailLevel = true;
+					isStartFailLevel = true;
 				}
 				else if (currentLevelProperty.TargetHuntingCount2 <= HuntedCount2) {
 					this.levelComplate = true;
@@ -322,8 +322,8 @@ public class GameManager2 : MonoBehaviour {
 		}
 		// Cleared when its scene is requested, so the ticks before the scene change takes effect
 		// do not request it again.
-		if (isStarFailLevel && waitTime <= 0) {
-			isStarFailLevel = false;
+		if (isStartFailLevel && waitTime <= 0) {
+			isStartFailLevel = false;
 			FailedLevel ();
 		}
 		if (isStartWinLevel && waitTime <= 0) {

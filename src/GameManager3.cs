@@ -261,7 +261,7 @@ public class GameManager3 : MonoBehaviour
   LevelProperty3 currentLevelProperty;
   private bool levelComplate;
   bool isStartWinLevel;
-  bool isStarFailLevel;
+  bool isStartFailLevel;
   float waitTime=1;
 
   public GUISkin skin;
@@ -303,7 +303,7 @@ public class GameManager3 : MonoBehaviour
     EnemySpeed = currentLevelProperty.EnemySpeed;
     HuntedCount3 = 0;
     isStartWinLevel=false;
-    isStarFailLevel=false;
+    isStartFailLevel=false;
   }
 
   /// <summary>
@@ -364,7 +364,7 @@ public class GameManager3 : MonoBehaviour
       if (currentLevelProperty != null && time <= 0)
       {      
         levelComplate=true;
-        isStarFailLevel=true;   
+        isStartFailLevel=true;   
       }
       else if(currentLevelProperty != null && currentLevelProperty.TargetHuntingCount3 <= HuntedCount3)
       {
@@ -382,9 +382,9 @@ public class GameManager3 : MonoBehaviour
       // decided; each flag is cleared as its scene is requested, so it is requested once.
       waitTime -= Time.deltaTime;
 
-      if(isStarFailLevel && waitTime <= 0)
+      if(isStartFailLevel && waitTime <= 0)
       {
-        isStarFailLevel=false;
+        isStartFailLevel=false;
         FailedLevel();
       }
 

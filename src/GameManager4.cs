@@ -257,7 +257,7 @@ public class GameManager4 : MonoBehaviour
   LevelProperty4 currentLevelProperty;
   private bool levelComplate;
   bool isStartWinLevel;
-  bool isStarFailLevel;
+  bool isStartFailLevel;
   float waitTime=1;
 
   public GUISkin skin;
@@ -296,7 +296,7 @@ public class GameManager4 : MonoBehaviour
     EnemySpeed = currentLevelProperty.EnemySpeed;
     HuntedCount4 = 0;
     isStartWinLevel=false;
-    isStarFailLevel=false;
+    isStartFailLevel=false;
   }
 
   /// <summary>
@@ -357,7 +357,7 @@ public class GameManager4 : MonoBehaviour
       if (currentLevelProperty != null && time <= 0)
       {      
         levelComplate=true;
-        isStarFailLevel=true;   
+        isStartFailLevel=true;   
       }
       else if(currentLevelProperty != null && currentLevelProperty.TargetHuntingCount4 <= HuntedCount4)
       {
@@ -375,9 +375,9 @@ public class GameManager4 : MonoBehaviour
       // the steps before the scene changes do not request it again.
       waitTime -= Time.deltaTime;
 
-      if(isStarFailLevel && waitTime <= 0)
+      if(isStartFailLevel && waitTime <= 0)
       {
-        isStarFailLevel=false;
+        isStartFailLevel=false;
         FailedLevel();
       }
 
