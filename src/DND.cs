@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class DND : MonoBehaviour {
 	
-	static DND instanc = null;
+	static DND instance = null;
 	// Use this for initialization
 	void Start () {
 	
@@ -16,14 +16,14 @@ public class DND : MonoBehaviour {
 	void Awake()
 	{
 		// The first instance survives scene loads. Later copies destroy their whole GameObject.
-		if (instanc == null)
+		if (instance == null)
 		{
-			instanc = this;
+			instance = this;
 			DontDestroyOnLoad(this);
 			
 		}
 		
-		else if (this != instanc)
+		else if (this != instance)
 		{
 			Destroy(this.gameObject);
 			return;
