@@ -8,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// The game's jobs, driven as a player drives them: the start's scene table and commands, on the
-/// engine stand-in's frames.
+/// The game's screens and rules, driven as a player drives them: the start's scene table and
+/// commands, on the engine stand-in's frames.
 /// </summary>
 public class GameTests {
 	const string BearStore = "https://play.google.com/store/apps/details?id=com.example.bear.hunter.sniper.simulator";
